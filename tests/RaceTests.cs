@@ -271,17 +271,23 @@ public class RaceTests : SceneTest
 		Assert.Equal(before, Racers.Select(r => Get(r).transform.position));
 	}
 
+	/// <summary>The player ends lap 1 at the last gate behind that many AI racers, which stay on lap 1.</summary>
+	static void FinishLapOneBehind(int ahead, int raceType)
+	{
+		Scenes.Race(raceType);
+		ParkAll();
+		foreach (string ai in Scenes.AIRacers.Take(ahead))
+			Cross(ai, WholeLap);
+		Cross("Player1", WholeLap);
+		Assert.Equal(ahead + 1, PlayerPrefs.GetInt("PlayerPosition"));
+	}
+
 	[Fact]
 	public void NormalRaceIsWonOnStartingLapTwoInThirdPlaceButNotInFourth()
 	{
 		foreach (int ahead in new[] { 2, 3 })
 		{
-			Scenes.Race();
-			ParkAll();
-			foreach (string ai in Scenes.AIRacers.Take(ahead))
-				Cross(ai, WholeLap);
-			Cross("Player1", WholeLap);
-			Assert.Equal(ahead + 1, PlayerPrefs.GetInt("PlayerPosition"));
+			FinishLapOneBehind(ahead, 0);
 			Cross("Player1", 0);
 			Assert.Equal(ahead == 2 ? RaceManager.GameState.GameOver : RaceManager.GameState.Race, Race.gameState);
 			Assert.Equal(ahead == 2 ? RaceManager.GameoverTag.YouWon : RaceManager.GameoverTag.None, Race.gameoverTag);
@@ -293,12 +299,7 @@ public class RaceTests : SceneTest
 	{
 		foreach (int ahead in new[] { 2, 3 })
 		{
-			Scenes.Race(2);
-			ParkAll();
-			foreach (string ai in Scenes.AIRacers.Take(ahead))
-				Cross(ai, WholeLap);
-			Cross("Player1", WholeLap);
-			Assert.Equal(ahead + 1, PlayerPrefs.GetInt("PlayerPosition"));
+			FinishLapOneBehind(ahead, 2);
 			Cross("Kutta", 0);
 			Assert.Equal(ahead == 3 ? RaceManager.GameoverTag.YouLost : RaceManager.GameoverTag.None, Race.gameoverTag);
 		}
