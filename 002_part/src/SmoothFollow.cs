@@ -26,10 +26,11 @@ public class SmoothFollow : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Start()
 	{
-		// Needs an object tagged Player in the scene after the wait. Update also retries every
-		// frame while target is null.
+		// Takes the object tagged Player, if the scene has one after the wait. Update also retries
+		// every frame while target is null.
 		yield return new WaitForSeconds( 5.0f );
-		this.target = GameObject.FindWithTag( "Player" ).transform;
+		if ( GameObject.FindWithTag( "Player" ) )
+			this.target = GameObject.FindWithTag( "Player" ).transform;
 		PlayerPrefs.SetString( "Road", "Points" );
 	}
 
@@ -57,7 +58,7 @@ public class SmoothFollow : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ( target == ( UnityEngine.Object ) null )
+		if ( target == ( UnityEngine.Object ) null && GameObject.FindWithTag( "Player" ) )
 			this.target = GameObject.FindWithTag( "Player" ).transform;
 	}
 
