@@ -45,8 +45,11 @@ public static class Scenes
 	/// <summary>Sets an inspector field by its name, as the editor does.</summary>
 	static void Wire(object component, string field, object value) { component.GetType().GetField(field).SetValue(component, value); }
 
-	/// <summary>The race scene. raceType is stored as the race menu would (2: knockout); level is its build index.</summary>
-	public static void Race(int raceType = 0, int level = 2)
+	/// <summary>
+	/// The race scene. raceType is stored as the race menu would (2: knockout); level is its build index;
+	/// gates takes the loop's first gates only.
+	/// </summary>
+	public static void Race(int raceType = 0, int level = 2, int gates = 8)
 	{
 		Engine.NewScene();
 		PlayerPrefs.SetInt(GameDataBase.RaceType, raceType);
@@ -94,7 +97,7 @@ public static class Scenes
 		}
 
 		GameObject laps = new GameObject("Laps");
-		for (int i = 0; i < Gates.Length; i++)
+		for (int i = 0; i < gates; i++)
 		{
 			GameObject gate = Child(laps, "Gate" + i, Gates[i]);
 			Collider zone = gate.AddComponent<Collider>();

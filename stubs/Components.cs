@@ -48,6 +48,9 @@ namespace UnityEngine
 
 		public float remainingDistance { get { return Vector3.Distance(transform.position, destination); } }
 
+		/// <summary>A straight path is ready as soon as the destination is set: never pending.</summary>
+		public bool pathPending { get { return false; } }
+
 		internal void Advance(float seconds)
 		{
 			float left = remainingDistance, step = speed * seconds;

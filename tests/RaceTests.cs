@@ -123,6 +123,8 @@ public class RaceTests : SceneTest
 		PlayerPrefs.SetString(GameDataBase.TopSpeedOn, "true");
 		Scenes.Race();
 		Get("Player1").transform.rotation = Quaternion.Euler(0, 90, 0);
+		Engine.Step();
+		Assert.Equal(GameDataBase.Speed_Default_P1, PlayerSpeed);
 		Assert.True(Click("BtnPowerUp"));
 		Assert.Equal(4f, PlayerSpeed);
 		Engine.Run(GameDataBase.TopSpeedOnTime - 0.1f);
@@ -223,13 +225,16 @@ public class RaceTests : SceneTest
 	[Fact]
 	public void CrossingGateZeroStartsALapShownOnEachRacersLapText()
 	{
-		Scenes.Race();
-		Engine.Run(1);
-		foreach (string racer in Racers)
+		foreach (int gates in new[] { 8, 5 })
 		{
-			Assert.Equal(1, Get<Laps>(racer).currentLap);
-			Assert.Equal(1, Get<Laps>(racer).currentCheckpoint);
-			Assert.Equal("1", Get<Text>("LapText" + Get(racer).tag).text);
+			Scenes.Race(0, 2, gates);
+			Engine.Run(1);
+			foreach (string racer in Racers)
+			{
+				Assert.Equal(1, Get<Laps>(racer).currentLap);
+				Assert.Equal(1, Get<Laps>(racer).currentCheckpoint);
+				Assert.Equal("1", Get<Text>("LapText" + Get(racer).tag).text);
+			}
 		}
 	}
 
@@ -297,12 +302,20 @@ public class RaceTests : SceneTest
 	[Fact]
 	public void KnockoutEndsThePlayerWhenAnAIStartsLapTwoWhileFourthButNotThird()
 	{
-		foreach (int ahead in new[] { 2, 3 })
+		foreach (int ahead in new[] { 3, 2 })
 		{
 			FinishLapOneBehind(ahead, 2);
 			Cross("Kutta", 0);
 			Assert.Equal(ahead == 3 ? RaceManager.GameoverTag.YouLost : RaceManager.GameoverTag.None, Race.gameoverTag);
 		}
+		// Won in third on starting lap 3; Jacki starting lap 3 after that leaves the win standing.
+		Cross("Player1", WholeLap);
+		Cross("Kutta", 1, 2, 3, 4, 5, 6, 7, 0);
+		Cross("Tomy", WholeLap.Append(0).ToArray());
+		Cross("Player1", 0);
+		Assert.Equal(RaceManager.GameoverTag.YouWon, Race.gameoverTag);
+		Cross("Jacki", WholeLap.Concat(WholeLap).Append(0).ToArray());
+		Assert.Equal(RaceManager.GameoverTag.YouWon, Race.gameoverTag);
 	}
 
 	[Fact]
@@ -325,6 +338,10 @@ public class RaceTests : SceneTest
 	{
 		Scenes.Race();
 		Transform player = Get("Player1").transform, camera = Get("Main Camera").transform;
+		player.tag = "Untagged";
+		Engine.Run(6);
+		Assert.Equal(new Vector3(0, 1, -2.5f), camera.position);
+		player.tag = "Player";
 		Engine.Run(1);
 		Assert.Equal(player.position.z - 2.5f, camera.position.z, 3);
 		Assert.Equal(player.position.x, camera.position.x, 3);

@@ -119,10 +119,10 @@ public class AnimalController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// While the top speed flag is stored as "true", this sets ForwardSpeed to 4 every frame.
-		// Any value set by the hurdle slowdown or the avoidance button is replaced until the flag
-		// is cleared.
-		if(PlayerPrefs.GetString(GameDataBase.TopSpeedOn) == "true")
+		// While the power-up runs (its button used, its flag still "true"), this sets ForwardSpeed
+		// to 4 every frame. Any value set by the hurdle slowdown or the avoidance button is
+		// replaced until the flag is cleared.
+		if(PlayerPrefs.GetString(GameDataBase.TopSpeedOn) == "true" && !BtnPowerUp.interactable)
 		{
 			ForwardSpeed=4;
 		}
@@ -298,8 +298,7 @@ public class AnimalController : MonoBehaviour {
 	public void OnClick_BtnHurdelAvoidance()
 	{
 		BtnHurdelAvoidance.interactable=false;
-		// While the top speed flag is still "true", Update overwrites this 7 with 4 on the next
-		// frame.
+		// While the top speed power-up runs, Update overwrites this 7 with 4 on the next frame.
 		ForwardSpeed=7;
 		StartCoroutine(WaitForTimeHerdulAvoidanceOn(GameDataBase.HerdulAvoidanceOnTime));
 	}

@@ -96,9 +96,9 @@ public class Blocky_Enemy_AI : MonoBehaviour {
 	void Update () 
 	{
 		NavMeshAgent.speed = walkSpeed;
-		// A remaining distance of 2 or less counts as arrival. Flag and waitActive make each
-		// arrival handled once, until the 3 s wait ends.
-		if(Escape_plan_1 && point < 3 && Escape_plan1[point] && !waitActive && NavMeshAgent.remainingDistance <= 2 && !Flag)
+		// A remaining distance of 2 or less on a computed path counts as arrival. Flag and
+		// waitActive make each arrival handled once, until the 3 s wait ends.
+		if(Escape_plan_1 && point < 3 && Escape_plan1[point] && !waitActive && !NavMeshAgent.pathPending && NavMeshAgent.remainingDistance <= 2 && !Flag)
 		{
 			Flag = true;
 			Escape_plan1[point] = false;
@@ -130,7 +130,7 @@ public class Blocky_Enemy_AI : MonoBehaviour {
 			}
 		}
 		
-		if(Escape_plan_2 && point != 6 && Escape_plan2[point] && !waitActive && NavMeshAgent.remainingDistance <= 2 && !Flag)
+		if(Escape_plan_2 && point != 6 && Escape_plan2[point] && !waitActive && !NavMeshAgent.pathPending && NavMeshAgent.remainingDistance <= 2 && !Flag)
 		{
 			Flag = true;
 			Escape_plan2[point] = false;

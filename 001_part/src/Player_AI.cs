@@ -191,7 +191,7 @@ public class Player_AI : MonoBehaviour {
 				// On arrival within 2 units it moves straight on to the next waypoint and clears
 				// Flag, so there is no pause between points. After the last waypoint it waits 0.22
 				// s in the coroutine before looping.
-				if(Checks_For_Track_Points_1 && points1 < AI_RaceTrack1.Count && Checks_For_Track_Points1[points1] && !waitActive && NavMeshAgent.remainingDistance <= 2 && !Flag)
+				if(Checks_For_Track_Points_1 && points1 < AI_RaceTrack1.Count && Checks_For_Track_Points1[points1] && !waitActive && !NavMeshAgent.pathPending && NavMeshAgent.remainingDistance <= 2 && !Flag)
 				{
 					Flag = true;
 					Checks_For_Track_Points1[points1] = false;
@@ -215,7 +215,7 @@ public class Player_AI : MonoBehaviour {
 				
 				// Uses != Count as its bound where track 1 uses <, and both stop indexing past the
 				// end.
-				if(Checks_For_Track_Points_2 && points2 != AI_RaceTrack2.Count && Checks_For_Track_Points2[points2] && !waitActive && NavMeshAgent.remainingDistance <= 2 && !Flag)
+				if(Checks_For_Track_Points_2 && points2 != AI_RaceTrack2.Count && Checks_For_Track_Points2[points2] && !waitActive && !NavMeshAgent.pathPending && NavMeshAgent.remainingDistance <= 2 && !Flag)
 				{
 					Flag = true;
 					Checks_For_Track_Points2[points2] = false;
@@ -238,7 +238,7 @@ public class Player_AI : MonoBehaviour {
 					}
 				}
 
-				if(Checks_For_Track_Points_3 && points3 != AI_RaceTrack3.Count && Checks_For_Track_Points3[points3] && !waitActive && NavMeshAgent.remainingDistance <= 2 && !Flag)
+				if(Checks_For_Track_Points_3 && points3 != AI_RaceTrack3.Count && Checks_For_Track_Points3[points3] && !waitActive && !NavMeshAgent.pathPending && NavMeshAgent.remainingDistance <= 2 && !Flag)
 				{
 					Flag = true;
 					Checks_For_Track_Points3[points3] = false;

@@ -401,17 +401,16 @@ public class checkpoints : MonoBehaviour {
 
         Player_check_point_POS_show = new bool[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints) + 1];
 
-        // These arrays have only N slots. They are indexed by CheckPointRankingCounter, which
-        // grows on every arrival at this checkpoint, so more arrivals per lap than N-1 would run
-        // past the end.
-        CheckPointRanking_Lap1 = new bool[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)];
-		CheckPointRankingLap1 = new int[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)];
+        // These arrays are indexed by CheckPointRankingCounter, which starts at 1 and grows on
+        // every arrival at this checkpoint, up to 5 for the five racers, so they get N+1 slots too.
+        CheckPointRanking_Lap1 = new bool[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)+1];
+		CheckPointRankingLap1 = new int[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)+1];
 
-		CheckPointRanking_Lap2 = new bool[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)];
-		CheckPointRankingLap2 = new int[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)];
+		CheckPointRanking_Lap2 = new bool[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)+1];
+		CheckPointRankingLap2 = new int[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)+1];
 
-		CheckPointRanking_Lap3 = new bool[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)];
-		CheckPointRankingLap3 = new int[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)];
+		CheckPointRanking_Lap3 = new bool[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)+1];
+		CheckPointRankingLap3 = new int[PlayerPrefs.GetInt(GameDataBase.NumberOfListElementsForCheckpoints)+1];
 
 
 		// Indexed by AI car number 1 to 4, so N must be at least 5. The lap 1 array has one extra
@@ -856,19 +855,21 @@ public class checkpoints : MonoBehaviour {
 				Player_check_point_POS_show[currentCheckpoint] = true;
 
 
-				// Called on every counted checkpoint except the last one. Each call takes a new
-				// standings slot for the current lap.
+				// Called on every counted checkpoint except the last one. Only the first checkpoint
+				// sets currentLap above; at the others it stays 0 from Start and matches no case, so
+				// only the start of a lap takes a standings slot.
 				PlayerSelectedGameType(Game_Type,currentLap,Player_Position);
 
 
 				// The player wins on the crossing that starts lap Game_laps+1. For a 2-lap
-				// knockout this is lap 3, and the stored position must also be better than 4. This
-				// path sets gameState but not gameOver.
+				// knockout this is lap 3, and the stored position must also be better than 4. It
+				// sets gameOver too, so no later loss check overrides the win.
 				if(( Game_laps + 1) == PlayerLabs.currentLap && PlayerPrefs.GetInt("PlayerPosition") < 4)
 				{
 				  
 						PlayerPrefs.SetString("Player_Lap_End","true");
 						PlayerPrefs.SetInt("win",1);
+						RaceManager.Instance.gameOver = true;
 						RaceManager.Instance.gameState = RaceManager.GameState.GameOver;
 						RaceManager.Instance.gameoverTag = RaceManager.GameoverTag.YouWon;
 						Debug.LogError("***************** You Win ************** ");
