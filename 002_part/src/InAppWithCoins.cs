@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -183,13 +182,13 @@ public class InAppWithCoins : MonoBehaviour
 		{
 			PurchasingText.color = Color.yellow;
 			this.PurchasingText.text = " Purchasing Under Progress ";
-			Debug.Log( RuntimeServices.op_Addition( "Which_Button_Cliked = ", Which_Button_Cliked ) );
+			Debug.Log( "Which_Button_Cliked = " + Which_Button_Cliked );
 			BuyProductWithCoinsCurrency( Which_Button_Cliked );
 		}
 		else
 		{
 			PurchasingText.color = Color.red;
-			this.PurchasingText.text = RuntimeServices.op_Addition( RuntimeServices.op_Addition( "Coins : ", Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) ) ), "\n Not Enough Coins to Buy Item " );
+			this.PurchasingText.text = "Coins : " + Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) ) + "\n Not Enough Coins to Buy Item ";
 			this.MyAudioSource.PlayOneShot( this.MyClipFailinApp );
 		}
 		// The purchase window and the rewarded video button are shown whatever the outcome,
@@ -235,9 +234,9 @@ public class InAppWithCoins : MonoBehaviour
 					// the level is raised and read back for the message and the bars.
 					PlayerPrefs.SetInt( "TotalCoins", PlayerPrefs.GetInt( "TotalCoins" ) - ArmorPartUpgradePrice );
 					PlayerPrefs.SetInt( "ArmorBarFill", PlayerPrefs.GetInt( "ArmorBarFill" ) + 1 );
-					Debug.LogError( RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " ArmorBarFill : ", PlayerPrefs.GetInt( "ArmorBarFill" ) ), " Successfully Purchased \n Remaing Coins : " ), PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					Debug.LogError( " ArmorBarFill : " + PlayerPrefs.GetInt( "ArmorBarFill" ) + " Successfully Purchased \n Remaing Coins : " + PlayerPrefs.GetInt( "TotalCoins" ) );
 					PurchasingText.color = Color.green;
-					this.PurchasingText.text = RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " ArmorBarFill : ", Convert.ToString( PlayerPrefs.GetInt( "ArmorBarFill" ) ) ), " Successfully Purchased \n Remaing Coins : " ), Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					this.PurchasingText.text = " ArmorBarFill : " + Convert.ToString( PlayerPrefs.GetInt( "ArmorBarFill" ) ) + " Successfully Purchased \n Remaing Coins : " + Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) );
 					// Redraws from the value just saved, so the bars match storage.
 					Upgrade_ArmorPart( PlayerPrefs.GetInt( "ArmorBarFill" ) );
 					this.MyAudioSource.PlayOneShot( this.MyClipSuccessinApp );
@@ -258,9 +257,9 @@ public class InAppWithCoins : MonoBehaviour
 				{
 					PlayerPrefs.SetInt( "TotalCoins", PlayerPrefs.GetInt( "TotalCoins" ) - EnginePartUpgradePrice );
 					PlayerPrefs.SetInt( "EngineBarFill", PlayerPrefs.GetInt( "EngineBarFill" ) + 1 );
-					Debug.LogError( RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " EngineBarFill : ", PlayerPrefs.GetInt( "EngineBarFill" ) ), " Successfully Purchased \n Remaing Coins : " ), PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					Debug.LogError( " EngineBarFill : " + PlayerPrefs.GetInt( "EngineBarFill" ) + " Successfully Purchased \n Remaing Coins : " + PlayerPrefs.GetInt( "TotalCoins" ) );
 					PurchasingText.color = Color.green;
-					this.PurchasingText.text = RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " EngineBarFill : ", Convert.ToString( PlayerPrefs.GetInt( "EngineBarFill" ) ) ), " Successfully Purchased \n Remaing Coins : " ), Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					this.PurchasingText.text = " EngineBarFill : " + Convert.ToString( PlayerPrefs.GetInt( "EngineBarFill" ) ) + " Successfully Purchased \n Remaing Coins : " + Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) );
 					Upgrade_EnginePart( PlayerPrefs.GetInt( "EngineBarFill" ) );
 					this.MyAudioSource.PlayOneShot( this.MyClipSuccessinApp );
 				}
@@ -278,9 +277,9 @@ public class InAppWithCoins : MonoBehaviour
 				{
 					PlayerPrefs.SetInt( "TotalCoins", PlayerPrefs.GetInt( "TotalCoins" ) - FuelTankUpgradePrice );
 					PlayerPrefs.SetInt( "FuelTankBarFill", PlayerPrefs.GetInt( "FuelTankBarFill" ) + 1 );
-					Debug.LogError( RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " FuelTankBarFill : ", PlayerPrefs.GetInt( "FuelTankBarFill" ) ), " Successfully Purchased \n Remaing Coins : " ), PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					Debug.LogError( " FuelTankBarFill : " + PlayerPrefs.GetInt( "FuelTankBarFill" ) + " Successfully Purchased \n Remaing Coins : " + PlayerPrefs.GetInt( "TotalCoins" ) );
 					PurchasingText.color = Color.green;
-					this.PurchasingText.text = RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " FuelTankBarFill : ", Convert.ToString( PlayerPrefs.GetInt( "FuelTankBarFill" ) ) ), " Successfully Purchased \n Remaing Coins : " ), Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					this.PurchasingText.text = " FuelTankBarFill : " + Convert.ToString( PlayerPrefs.GetInt( "FuelTankBarFill" ) ) + " Successfully Purchased \n Remaing Coins : " + Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) );
 					Upgrade_FuelTank( PlayerPrefs.GetInt( "FuelTankBarFill" ) );
 					this.MyAudioSource.PlayOneShot( this.MyClipSuccessinApp );
 				}
@@ -298,9 +297,9 @@ public class InAppWithCoins : MonoBehaviour
 				{
 					PlayerPrefs.SetInt( "TotalCoins", PlayerPrefs.GetInt( "TotalCoins" ) - N2OTankUpgradePrice );
 					PlayerPrefs.SetInt( "N2OTankBarFill", PlayerPrefs.GetInt( "N2OTankBarFill" ) + 1 );
-					Debug.LogError( RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " N2OTankBarFill : ", PlayerPrefs.GetInt( "N2OTankBarFill" ) ), " Successfully Purchased \n Remaing Coins : " ), PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					Debug.LogError( " N2OTankBarFill : " + PlayerPrefs.GetInt( "N2OTankBarFill" ) + " Successfully Purchased \n Remaing Coins : " + PlayerPrefs.GetInt( "TotalCoins" ) );
 					PurchasingText.color = Color.green;
-					this.PurchasingText.text = RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " N2OTankBarFill : ", Convert.ToString( PlayerPrefs.GetInt( "N2OTankBarFill" ) ) ), " Successfully Purchased \n Remaing Coins : " ), Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					this.PurchasingText.text = " N2OTankBarFill : " + Convert.ToString( PlayerPrefs.GetInt( "N2OTankBarFill" ) ) + " Successfully Purchased \n Remaing Coins : " + Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) );
 					Upgrade_N2OTank( PlayerPrefs.GetInt( "N2OTankBarFill" ) );
 					this.MyAudioSource.PlayOneShot( this.MyClipSuccessinApp );
 				}
@@ -318,9 +317,9 @@ public class InAppWithCoins : MonoBehaviour
 				{
 					PlayerPrefs.SetInt( "TotalCoins", PlayerPrefs.GetInt( "TotalCoins" ) - WheelPartUpgradePrice );
 					PlayerPrefs.SetInt( "WheelPartBarFill", PlayerPrefs.GetInt( "WheelPartBarFill" ) + 1 );
-					Debug.LogError( RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " WheelPartBarFill : ", PlayerPrefs.GetInt( "WheelPartBarFill" ) ), " Successfully Purchased \n Remaing Coins : " ), PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					Debug.LogError( " WheelPartBarFill : " + PlayerPrefs.GetInt( "WheelPartBarFill" ) + " Successfully Purchased \n Remaing Coins : " + PlayerPrefs.GetInt( "TotalCoins" ) );
 					PurchasingText.color = Color.green;
-					this.PurchasingText.text = RuntimeServices.op_Addition( RuntimeServices.op_Addition( RuntimeServices.op_Addition( " WheelPartBarFill : ", Convert.ToString( PlayerPrefs.GetInt( "WheelPartBarFill" ) ) ), " Successfully Purchased \n Remaing Coins : " ), Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) ) );
+					this.PurchasingText.text = " WheelPartBarFill : " + Convert.ToString( PlayerPrefs.GetInt( "WheelPartBarFill" ) ) + " Successfully Purchased \n Remaing Coins : " + Convert.ToString( PlayerPrefs.GetInt( "TotalCoins" ) );
 					Upgrade_WheelPart( PlayerPrefs.GetInt( "WheelPartBarFill" ) );
 					this.MyAudioSource.PlayOneShot( this.MyClipSuccessinApp );
 				}
