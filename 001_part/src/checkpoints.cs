@@ -35,9 +35,6 @@ public class checkpoints : MonoBehaviour {
 
     public Laps PlayerLabs;
 
-	private string Temp1;
-	private string Temp2;
-	private string Temp;
     /// <summary>
     /// Names of the last and first entries in the player's checkPointArray, set in Awake. A
     /// checkpoint compares its own GameObject name to these to tell whether it is the lap-closing
@@ -462,13 +459,10 @@ public class checkpoints : MonoBehaviour {
                         {
 							Player_Ranking_In_Lap_1[Lap1_Ranking_Counter] = Lap1_Ranking_Counter;
 
-							// The old name is saved to Temp before being overwritten, but Temp is
-							// not written back, so the car that held this slot disappears from
-							// that position.
-							Temp = Rankning[Lap1_Ranking_Counter];
+							// The name is overwritten, so the car that held this slot disappears
+							// from that position.
 							Rankning[Lap1_Ranking_Counter] = PlayerName;
                                                         
-                                                         Temp2 = RaceCurrentLap[Lap1_Ranking_Counter];
                                                               RaceCurrentLap[Lap1_Ranking_Counter] =lap_no.ToString();                            
 							Debug.Log(PlayerName+"\n **** Player is AI_Player"+AI_PLAYER_NO+" Ranking in Lap : "+lap_no + " at Position *** ( " +Player_Ranking_In_Lap_1[Lap1_Ranking_Counter]+" )****");
 							Lap1_Ranking_Counter++;
@@ -488,10 +482,8 @@ public class checkpoints : MonoBehaviour {
 			
 								Player_Ranking_In_Lap_2[Lap2_Ranking_Counter] = Lap2_Ranking_Counter;
 
-								Temp = Rankning[Lap2_Ranking_Counter];
 								 Rankning[Lap2_Ranking_Counter] = PlayerName;
 
-                                                         Temp2 = RaceCurrentLap[Lap2_Ranking_Counter];
                                                               RaceCurrentLap[Lap2_Ranking_Counter] =lap_no.ToString();
                                                   
 							Debug.Log("Lap : "+currentLap +" : Check Point : "+Lap2_Ranking_Counter + " : Player Name : "+"AI_Player"+AI_PLAYER_NO);
@@ -513,10 +505,8 @@ public class checkpoints : MonoBehaviour {
                         {
 									Player_Ranking_In_Lap_3[Lap3_Ranking_Counter] = Lap3_Ranking_Counter;
 
-									Temp = Rankning[Lap3_Ranking_Counter];
 									Rankning[Lap3_Ranking_Counter] = PlayerName;
 
-                                                         Temp2 = RaceCurrentLap[Lap3_Ranking_Counter];
                                                               RaceCurrentLap[Lap3_Ranking_Counter] =lap_no.ToString();
                                                     
                           			Debug.Log("Lap : "+currentLap +" : Check Point : "+Lap3_Ranking_Counter + " : Player Name : "+"AI_Player"+AI_PLAYER_NO);   
@@ -539,10 +529,8 @@ public class checkpoints : MonoBehaviour {
                         {
 							Player_Ranking_In_Lap_4[Lap4_Ranking_Counter] = Lap4_Ranking_Counter;
 
-							 Temp = Rankning[Lap4_Ranking_Counter];
 							 Rankning[Lap4_Ranking_Counter] = PlayerName;
 
-                                                         Temp2 = RaceCurrentLap[Lap4_Ranking_Counter];
                                                               RaceCurrentLap[Lap4_Ranking_Counter] =lap_no.ToString();                             
 
 							 Debug.Log("Lap : "+currentLap +" : Check Point : "+Lap4_Ranking_Counter + " : Player Name : "+"AI_Player"+AI_PLAYER_NO);   
@@ -975,10 +963,8 @@ public class checkpoints : MonoBehaviour {
 								 Player_Position = Lap4_Ranking_Counter;
 								 Player_Ranking_In_Lap_4[Lap4_Ranking_Counter] = Player_Position;
 
-                                                         Temp = Rankning[Lap4_Ranking_Counter];
                                                               Rankning[Lap4_Ranking_Counter] = "Mari";
 
-                                                         Temp2 = RaceCurrentLap[Lap4_Ranking_Counter];
                                                               RaceCurrentLap[Lap4_Ranking_Counter] =PlayerLabs.currentLap.ToString();
 	
 								 PlayerPrefs.SetInt("PlayerPosition", Player_Position);
@@ -1009,10 +995,8 @@ public class checkpoints : MonoBehaviour {
 								Player_Position = Lap3_Ranking_Counter;
 								Player_Ranking_In_Lap_3[Lap3_Ranking_Counter] = Player_Position;
 
-								Temp = Rankning[Lap3_Ranking_Counter];
 								Rankning[Lap3_Ranking_Counter] = "Mari";
 
-                                                         Temp2 = RaceCurrentLap[Lap3_Ranking_Counter];
                                                               RaceCurrentLap[Lap3_Ranking_Counter] =PlayerLabs.currentLap.ToString();
 	
 								 PlayerPrefs.SetInt("PlayerPosition", Player_Position);
@@ -1037,10 +1021,8 @@ public class checkpoints : MonoBehaviour {
 								 Player_Position = Lap2_Ranking_Counter;
 								 Player_Ranking_In_Lap_2[Lap2_Ranking_Counter] = Player_Position;
 
-								 Temp = Rankning[Lap2_Ranking_Counter];
 								 Rankning[Lap2_Ranking_Counter] = "Mari";
 
-                                                         Temp2 = RaceCurrentLap[Lap2_Ranking_Counter];
                                                               RaceCurrentLap[Lap2_Ranking_Counter] =PlayerLabs.currentLap.ToString();
 	
 								 PlayerPrefs.SetInt("PlayerPosition", Player_Position);
@@ -1065,10 +1047,8 @@ public class checkpoints : MonoBehaviour {
 								 Player_Position = Lap1_Ranking_Counter;
 								 Player_Ranking_In_Lap_1[Lap1_Ranking_Counter] = Player_Position;
 
-								 Temp = Rankning[Lap1_Ranking_Counter];
 								 Rankning[Lap1_Ranking_Counter] = "Mari";
 
-                                                         Temp = RaceCurrentLap[Lap1_Ranking_Counter];
                                                               RaceCurrentLap[Lap1_Ranking_Counter] =PlayerLabs.currentLap.ToString();
 	
 								 PlayerPrefs.SetInt("PlayerPosition", Player_Position);
@@ -1086,10 +1066,8 @@ public class checkpoints : MonoBehaviour {
 								 Player_Position = Lap3_Ranking_Counter;
 								 Player_Ranking_In_Lap_3[Lap3_Ranking_Counter] = Player_Position;
 
-								 Temp = Rankning[Lap3_Ranking_Counter];
 								 Rankning[Lap3_Ranking_Counter] = "Mari";
 
-                                                         Temp2 = RaceCurrentLap[Lap3_Ranking_Counter];
                                                               RaceCurrentLap[Lap3_Ranking_Counter] =PlayerLabs.currentLap.ToString();
 	
 								 PlayerPrefs.SetInt("PlayerPosition", Player_Position);
@@ -1102,10 +1080,8 @@ public class checkpoints : MonoBehaviour {
 								 Player_Position = Lap2_Ranking_Counter;
 								 Player_Ranking_In_Lap_2[Lap2_Ranking_Counter] = Player_Position;
 
-								 Temp1 = Rankning[Lap2_Ranking_Counter];
 								 Rankning[Lap2_Ranking_Counter] = "Mari";
 
-                                                         Temp2 = RaceCurrentLap[Lap2_Ranking_Counter];
                                                               RaceCurrentLap[Lap2_Ranking_Counter] =PlayerLabs.currentLap.ToString();
 	
 								 PlayerPrefs.SetInt("PlayerPosition", Player_Position);
@@ -1118,10 +1094,8 @@ public class checkpoints : MonoBehaviour {
 								 Player_Position =Lap1_Ranking_Counter;
 								 Player_Ranking_In_Lap_1[Lap1_Ranking_Counter] = Player_Position;
 
-								 Temp = Rankning[Lap1_Ranking_Counter];
 								 Rankning[Lap1_Ranking_Counter] = "Mari";
 
-                                                         Temp = RaceCurrentLap[Lap1_Ranking_Counter];
                                                               RaceCurrentLap[Lap1_Ranking_Counter] =PlayerLabs.currentLap.ToString();
 	
 								 PlayerPrefs.SetInt("PlayerPosition", Player_Position);

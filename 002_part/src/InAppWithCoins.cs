@@ -163,8 +163,7 @@ public class InAppWithCoins : MonoBehaviour
 		this.MyAudioSource.PlayOneShot( this.MyClip );
 		Debug.Log( "Show Ads Here" );
 		// Admanager must carry a component named AdManager that can take this message.
-		Component component = Admanager.GetComponent( "AdManager" );
-		component.SendMessage( "showChartboostAds" );
+		Admanager.GetComponent( "AdManager" ).SendMessage( "showChartboostAds" );
 		Debug.Log( "Show Ads Here" );
 		Application.LoadLevel( 0 );
 	}
@@ -207,8 +206,7 @@ public class InAppWithCoins : MonoBehaviour
 	{
 		this.MyAudioSource.PlayOneShot( this.MyClip);
 		Debug.LogError( "Offer a rewarded Vedio" );
-		Component component = Admanager.GetComponent( "AdManager" );
-		component.SendMessage( "showApplovinAds" );
+		Admanager.GetComponent( "AdManager" ).SendMessage( "showApplovinAds" );
 		// Adds 200 coins straight after the ad message is sent. The shown total catches up on the
 		// next Update.
 		PlayerPrefs.SetInt( "TotalCoins", PlayerPrefs.GetInt( "TotalCoins" ) + 200 );

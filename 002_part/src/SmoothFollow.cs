@@ -36,10 +36,10 @@ public class SmoothFollow : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		// No motion until a target is found.
-		if ( !( ( UnityEngine.Object ) target ) )
+		if ( !target )
 			return;
 		float targetAngle = target.eulerAngles.y;
-		float targetHeight = target.position.y + ( float ) height;
+		float targetHeight = target.position.y + height;
 		float currentAngle = this.transform.eulerAngles.y;
 		float currentHeight = this.transform.position.y;
 		// LerpAngle wraps at 360, so a turn from 350 to 10 moves 20 degrees.
@@ -57,7 +57,7 @@ public class SmoothFollow : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ( target == ( UnityEngine.Object ) null && GameObject.FindWithTag( "Player" ) )
+		if ( target == null && GameObject.FindWithTag( "Player" ) )
 			this.target = GameObject.FindWithTag( "Player" ).transform;
 	}
 
