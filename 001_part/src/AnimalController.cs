@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// Player runner moved by a CharacterController. It only moves while RaceManager reports the Race
@@ -36,8 +35,6 @@ public class AnimalController : MonoBehaviour {
 	public bool isHitWithHurdel=false;
 	
 	public Quaternion originalRotationValue;
-	
-	static Dictionary<string, int> gg;
 	
 	/// <summary>
 	/// Loads speed, stamina and jump from PlayerPrefs, keyed by this GameObject's name. A name
@@ -168,7 +165,7 @@ public class AnimalController : MonoBehaviour {
 					{
 						// The direction is rebuilt only when no jump is running, so during a jump
 						// the previous vector is kept, including its built-up downward y.
-						ForwardDirection=new Vector3(0,0f,1); 
+						ForwardDirection=Vector3.forward;
 						ForwardDirection=transform.TransformDirection(ForwardDirection);
 					}
 					

@@ -500,8 +500,4 @@ public class InAppWithCoins : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

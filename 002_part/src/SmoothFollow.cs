@@ -60,8 +60,4 @@ public class SmoothFollow : MonoBehaviour
 		if ( target == null && GameObject.FindWithTag( "Player" ) )
 			this.target = GameObject.FindWithTag( "Player" ).transform;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
