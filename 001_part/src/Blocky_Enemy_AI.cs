@@ -56,12 +56,12 @@ public class Blocky_Enemy_AI : MonoBehaviour {
 	{
 		Set_Random_Places_To_Hide();
 		
-		GameObject Parent2 = GameObject.Find ("Run away Destination");
-		foreach(Transform children2 in Parent2.transform)
+		GameObject Run_Away_Destination_GO = GameObject.Find ("Run away Destination");
+		foreach(Transform Child_Transform in Run_Away_Destination_GO.transform)
 		{
-			if(children2.tag == "Escape_Plan1" || children2.tag == "Escape_Plan2")
+			if(Child_Transform.tag == "Escape_Plan1" || Child_Transform.tag == "Escape_Plan2")
 			{
-				Children.Add(children2);
+				Children.Add(Child_Transform);
 			}
 		}
 		Children.ToArray();

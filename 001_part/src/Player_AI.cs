@@ -89,8 +89,8 @@ public class Player_AI : MonoBehaviour {
 	
 	void Set_TheTrack1()
 	{
-		GameObject All_Tracks = GameObject.Find ("Track1");
-		foreach(Transform Child_Transform in All_Tracks.transform)
+		GameObject Track_GO = GameObject.Find ("Track1");
+		foreach(Transform Child_Transform in Track_GO.transform)
 		{
 			if(Child_Transform.tag == "Path1")
 			{
@@ -105,8 +105,8 @@ public class Player_AI : MonoBehaviour {
 	
 	void Set_TheTrack2()
 	{
-		GameObject All_Tracks = GameObject.Find ("Track2");
-		foreach(Transform Child_Transform in All_Tracks.transform)
+		GameObject Track_GO = GameObject.Find ("Track2");
+		foreach(Transform Child_Transform in Track_GO.transform)
 		{
 			if(Child_Transform.tag == "Path2")
 			{
@@ -119,8 +119,8 @@ public class Player_AI : MonoBehaviour {
 	
 	void Set_TheTrack3()
 	{
-		GameObject All_Tracks = GameObject.Find ("Track3");
-		foreach(Transform Child_Transform in All_Tracks.transform)
+		GameObject Track_GO = GameObject.Find ("Track3");
+		foreach(Transform Child_Transform in Track_GO.transform)
 		{
 			if(Child_Transform.tag == "Path3")
 			{
@@ -208,7 +208,7 @@ public class Player_AI : MonoBehaviour {
 						else if(points1 == AI_RaceTrack1.Count && !waitActive)
 						{
 							waitActive = true;
-							StartCoroutine(Wait_On_Hiden_Place());
+							StartCoroutine(Wait_On_Track_End());
 						}
 					}
 				}
@@ -233,7 +233,7 @@ public class Player_AI : MonoBehaviour {
 						else if(points2 == AI_RaceTrack2.Count && !waitActive)
 						{
 							waitActive = true;
-							StartCoroutine(Wait_On_Hiden_Place());
+							StartCoroutine(Wait_On_Track_End());
 						}
 					}
 				}
@@ -256,7 +256,7 @@ public class Player_AI : MonoBehaviour {
 						else if(points3 == AI_RaceTrack3.Count && !waitActive)
 						{
 							waitActive = true;
-							StartCoroutine(Wait_On_Hiden_Place());
+							StartCoroutine(Wait_On_Track_End());
 						}
 					}
 				}
@@ -351,7 +351,7 @@ public class Player_AI : MonoBehaviour {
 	/// lap. Flag and waitActive are cleared last so Update resumes only after the new destination
 	/// is set.
 	/// </summary>
-	IEnumerator Wait_On_Hiden_Place()
+	IEnumerator Wait_On_Track_End()
 	{
 		yield return new WaitForSeconds(0.22f);
 		if(points1 == AI_RaceTrack1.Count)
